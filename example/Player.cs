@@ -58,6 +58,7 @@ public static class Player {
 		Send ("FixedUpdate");
 		MonoBehaviour.RunInvokes ();
 		Send ("Update");
+		Input.before = Input.held;
 		Load ();
 	}
 

@@ -24,7 +24,7 @@ public class Credits : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Application.platform == RuntimePlatform.Android) {
-			if (Input.GetKey(KeyCode.Escape)) { 
+			if (Input.GetKeyDown(KeyCode.Escape)) { 
 				SceneManager.LoadScene ("Menu"); 
 				return;
 			}

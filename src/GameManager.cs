@@ -29,7 +29,7 @@ public class GameManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Application.platform == RuntimePlatform.Android) {
-			if (Input.GetKey(KeyCode.Escape)) { 
+			if (Input.GetKeyDown(KeyCode.Escape)) { 
 				Application.Quit();
 				return;
 			}

@@ -33,7 +33,7 @@ public class HowToUseItScript : MonoBehaviour {
 		// Only Android maps its back button to Escape, so other platforms rely on the BackHome
 		// button.
 		if (Application.platform == RuntimePlatform.Android) {
-			if (Input.GetKey(KeyCode.Escape)) { 
+			if (Input.GetKeyDown(KeyCode.Escape)) { 
 				SceneManager.LoadScene ("Menu"); 
 				return;
 			}

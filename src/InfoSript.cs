@@ -15,7 +15,7 @@ public class InfoSript : MonoBehaviour {
 	void Update () {
 		// Android back button maps to Escape; this returns to the menu.
 		if (Application.platform == RuntimePlatform.Android) {
-			if (Input.GetKey(KeyCode.Escape)) { 
+			if (Input.GetKeyDown(KeyCode.Escape)) { 
 				SceneManager.LoadScene ("Menu"); 
 				return;
 			}

@@ -48,7 +48,7 @@ public class Move : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Application.platform == RuntimePlatform.Android) {
-			if (Input.GetKey(KeyCode.Escape)) { 
+			if (Input.GetKeyDown(KeyCode.Escape)) { 
 				SceneManager.LoadScene ("Menu"); 
 				Screen.sleepTimeout = SleepTimeout.SystemSetting;
 				return;
@@ -111,9 +111,7 @@ public class Move : MonoBehaviour {
 	void PrendiDistanza2 () {
 		offset1 = occhio.transform.position - transform.position;
 		distanzaPercorsa = offset.z - offset1.z;
-		// This subtracts the eye's z from the z offset, so it equals the distance only while the
-		// eye sits at z zero.
-		distanzaArrivo = offset1.z - occhio.transform.position.z;
+		distanzaArrivo = offset1.z;
 		// Distance over half-second travel gives half-second steps; halving converts to seconds,
 		// e.g. 30 / 0.15 / 2 = 100.
 		tempoRimanente = distanzaArrivo / distanzaPercorsa / 2f;
@@ -132,11 +130,11 @@ public class Move : MonoBehaviour {
 			MusicManagerScript.instance.PlayMusic ();
 		}
 		// Below 21 seconds the controls are hidden so the final approach cannot be changed.
-		if (tempoRimanente1 < 21) {
+		if (distanzaPercorsa > 0f && tempoRimanente1 < 21) {
 			bottoneAvanti.SetActive(false);
 			bottoneIndietro.SetActive(false);
 		}
-		if (tempoRimanente1 < 11) {
+		if (distanzaPercorsa > 0f && tempoRimanente1 < 11) {
 			canvasTotale.SetActive(false);	
 		}
 	}

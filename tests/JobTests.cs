@@ -17,10 +17,10 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void MenuOpensEachScreenAndTheBackKeyReturnsThenQuits () {
-		string[] screens = Play ("GoHowToUseIt", "key Escape", "GoCredits", "BackHome", "GoRallaNex", "key Escape", "GoBack", "key Escape");
-		Assert.Equal (new[] { "Menu", "HowToUseIt", "Menu", "Credits", "Menu", "Info", "Menu", "Menu" }, screens.Select (s => s.Split ('\n')[0]));
-		Assert.EndsWith ("Quit\n", screens[7]);
+	public void MenuOpensEachScreenAndTheBackKeyHeldForTwoStepsReturnsThenQuits () {
+		string[] screens = Play ("GoHowToUseIt", "key Escape", "key Escape", "GoCredits", "BackHome", "GoCredits", "key Escape", "key Escape", "GoRallaNex", "key Escape", "key Escape", "GoBack", "key Escape");
+		Assert.Equal (new[] { "Menu", "HowToUseIt", "Menu", "Menu", "Credits", "Menu", "Credits", "Menu", "Menu", "Info", "Menu", "Menu", "Menu" }, screens.Select (s => s.Split ('\n')[0]));
+		Assert.EndsWith ("Quit\n", screens[12]);
 	}
 
 	[Theory]
@@ -37,7 +37,7 @@ public class JobTests {
 
 	[Fact]
 	public void FreeFlyMovesWithKeysAndButtonsAndShowsTheHud () {
-		string[] screens = Play ("StartGame", "BottoneAvanti", "key A", "wait 2", "key S", "key RightArrow", "key UpArrow", "key D", "wait 1");
+		string[] screens = Play ("StartGame", "BottoneAvanti", "key A", "wait 2", "key S", "key RightArrow", "key UpArrow", "key D", "wait 1", "BottoneIndietro", "wait 2");
 		Assert.Contains ("Cllick Arrows for increase or decrease velocity and for directions.\n18\n", screens[1]);
 		Assert.Contains ("Sleep timeout: never sleep", screens[1]);
 		Assert.Contains ("Direction: Forward - Velocity:  0.2\n85\n17\n", screens[4]);
@@ -46,6 +46,7 @@ public class JobTests {
 		Assert.Contains ("Direction: Stopped - Velocity:  0\n_\n", screens[9]);
 		Assert.Contains ("Camera: (0.006, 0.006, -17.586)", screens[8]);
 		Assert.Contains ("Camera: (0.006, 0.006, -17.586)", screens[9]);
+		Assert.Contains ("Direction: Back - Velocity:  0.1\n_\n17\nButtons: BottoneAvanti BottoneIndietro\n", screens[11]);
 	}
 
 	[Fact]
@@ -82,11 +83,11 @@ public class JobTests {
 
 	[Fact]
 	public void LeavingEarlyRestoresSleepAndTheNextSessionGetsItsOwnMode () {
-		string[] screens = Play ("StartTreMin", "wait 1", "key Escape", "StartGame", "wait 1");
-		Assert.StartsWith ("Menu\n", screens[3]);
-		Assert.Contains ("Sleep timeout: system setting", screens[3]);
-		Assert.Contains ("Direction: Stopped - Velocity:  0\n_\n18\n", screens[5]);
-		Assert.Contains ("Camera: (0, 0, -18)", screens[5]);
+		string[] screens = Play ("StartTreMin", "wait 1", "key Escape", "key Escape", "StartGame", "wait 1");
+		Assert.StartsWith ("Menu\n", screens[4]);
+		Assert.Contains ("Sleep timeout: system setting", screens[4]);
+		Assert.Contains ("Direction: Stopped - Velocity:  0\n_\n18\n", screens[6]);
+		Assert.Contains ("Camera: (0, 0, -18)", screens[6]);
 	}
 
 	[Fact]

@@ -42,11 +42,15 @@ namespace UnityEngine {
 	public enum KeyCode { Escape, A, S, D, UpArrow, DownArrow, RightArrow, LeftArrow }
 
 	public static class Input {
-		// The key held during the current step, if any; the host sets it.
-		internal static KeyCode? held;
+		// The key held during the current step and the one held the step before, if any; the host sets both.
+		internal static KeyCode? held, before;
 
 		public static bool GetKey (KeyCode key) {
 			return held == key;
+		}
+
+		public static bool GetKeyDown (KeyCode key) {
+			return held == key && before != key;
 		}
 	}
 
