@@ -143,8 +143,7 @@ public class Move : MonoBehaviour {
 		
 		// Time.deltaTime inside FixedUpdate is the fixed timestep, so TimeT counts physics steps
 		// in seconds.
-		float TimeInSec = Time.deltaTime;
-		TimeT = TimeT + TimeInSec;
+		TimeT = TimeT + Time.deltaTime;
 		int timeT2 = (int)TimeT;
 
 

@@ -33,8 +33,7 @@ public class MusicManagerScript : MonoBehaviour {
 	
 	void FixedUpdate () {
 		
-		float TimeInSec = Time.deltaTime;
-		TimeT = TimeT + TimeInSec;
+		TimeT = TimeT + Time.deltaTime;
 		int timeT2 = (int)TimeT;
 		// Volume rises by 0.01 every ten seconds, so reaching full volume would take about 1000
 		// seconds.
